@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 
 [Serializable]
 public class oil_track : MonoBehaviour
@@ -20,7 +21,22 @@ public class oil_track : MonoBehaviour
 	
 	public virtual void Update()
 	{
-
+		if (CarScript.MainScript.getGameState() == "running")
+		{
+			oil_timer = CarScript.getOilTimer();
+			// A new skid starts: the tracks begin again from the top of the oil timer.
+			if (oil_timer > latest_oil_set)
+			{
+				oil_tracks_tracker = 1f;
+			}
+			// Leaves a track at the car's place and heading at each tenth of the oil timer.
+			if (oil_timer > 0 && oil_timer <= oil_tracks_tracker)
+			{
+				oil_tracks.push(Instantiate(OilTrackTransform, transform.position, GameObject.Find("car_sprite").transform.rotation));
+				latest_oil_set = oil_timer;
+				oil_tracks_tracker = oil_timer - 0.1f;
+			}
+		}
 	}
 	
 	public virtual void Main()
