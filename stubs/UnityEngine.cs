@@ -175,7 +175,7 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = new Color(1, 1, 1, 1);
 
-        public Bounds bounds { get { return new Bounds(transform.position, sprite == null ? Vector3.zero : sprite.size); } }
+        public Bounds bounds { get { return new Bounds { size = sprite == null ? Vector3.zero : sprite.size }; } }
     }
 
     // Art is blank: a sprite is a name and a size.
@@ -269,7 +269,7 @@ namespace UnityEngine
     {
         public static int NameToLayer(string layerName)
         {
-            return layerName == "UI" ? 5 : layerName == "Default" ? 0 : -1;
+            return layerName == "UI" ? 5 : -1;
         }
     }
 
