@@ -98,7 +98,7 @@ namespace UnityEngine
         {
             foreach (var script in components.OfType<MonoBehaviour>().ToList())
             {
-                script.GetType().GetMethod(methodName)?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
+                script.Call(methodName, args);
             }
         }
     }
@@ -148,6 +148,12 @@ namespace UnityEngine
     {
         internal bool started;
         internal readonly List<IEnumerator> coroutines = new List<IEnumerator>();
+
+        // calls the script's method by that name, where it has one
+        internal void Call(string methodName, object[] args)
+        {
+            GetType().GetMethod(methodName)?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+        }
 
         // runs the coroutine to its first yield now, then a step each frame
         public void StartCoroutine(IEnumerator routine)
@@ -395,12 +401,12 @@ namespace UnityEngine
             Application.loadedLevelName = level;
             sceneBuilder(level);
             Console.WriteLine("level " + level + " loaded");
-            Send("Start", script => !script.started && (script.started = true));
+            StartNew();
         }
 
         public static void Frame()
         {
-            Send("Start", script => !script.started && (script.started = true));
+            StartNew();
             Send("Update", script => true);
             Contacts();
             Send("LateUpdate", script => true);
@@ -425,11 +431,17 @@ namespace UnityEngine
             return objects.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList();
         }
 
+        // each new script's Start, once before its first Update
+        private static void StartNew()
+        {
+            Send("Start", script => !script.started && (script.started = true));
+        }
+
         private static void Send(string methodName, Func<MonoBehaviour, bool> which)
         {
             foreach (var script in Scripts().Where(which).ToList())
             {
-                script.GetType().GetMethod(methodName)?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, new object[0], null);
+                script.Call(methodName, new object[0]);
             }
         }
 
