@@ -1,5 +1,5 @@
 // Stand-in for UnityScript's runtime (UnityScript.Lang), which the decompiled scripts call:
-// its growing Array and the parseFloat built-in, for the argument types that the scripts pass.
+// its growing Array.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -32,11 +32,5 @@ namespace UnityScript.Lang
         {
             items.RemoveAt(index);
         }
-    }
-
-    public static class UnityBuiltins
-    {
-        public static float parseFloat(int value) { return value; }
-        public static float parseFloat(float value) { return value; }
     }
 }

@@ -221,7 +221,7 @@ public class car : MonoBehaviour
                 difficulty = MainScript.getDifficulty();
                 if (beer_count > 0)
                 {
-                    angle_frequency = 3 - UnityBuiltins.parseFloat((UnityBuiltins.parseFloat(beer_count) - UnityBuiltins.parseFloat(1)) / UnityBuiltins.parseFloat(100));
+                    angle_frequency = 3 - (beer_count - 1) / 100.0F;
                     if (!(angle_frequency > 0))
                     {
                         angle_frequency = 0.01F;
@@ -229,7 +229,7 @@ public class car : MonoBehaviour
                     else
                     {
                     }
-                    ampl_tmp = UnityBuiltins.parseFloat(beer_count) * angle_amplitude;
+                    ampl_tmp = beer_count * angle_amplitude;
                     if (ampl_tmp > 8)
                     {
                         ampl_tmp = 8;
@@ -286,13 +286,13 @@ public class car : MonoBehaviour
             if (oil_timer > 0)
             {
                 oil_position = gameObject.transform.position;
-                pos_change = new Vector2(Mathf.Sin(0.017453292F * angle) * (1 - oil_timer), Mathf.Cos(0.017453292F * angle) * (1 - oil_timer)) * gas + new Vector2(Mathf.Sin(0.017453292F * prev_angle) * oil_timer, Mathf.Cos(0.017453292F * prev_angle) * oil_timer) * oil_gas;
+                pos_change = new Vector2(Mathf.Sin(Mathf.Deg2Rad * angle) * (1 - oil_timer), Mathf.Cos(Mathf.Deg2Rad * angle) * (1 - oil_timer)) * gas + new Vector2(Mathf.Sin(Mathf.Deg2Rad * prev_angle) * oil_timer, Mathf.Cos(Mathf.Deg2Rad * prev_angle) * oil_timer) * oil_gas;
                 gameObject.transform.Translate(pos_change);
                 oil_timer -= Time.deltaTime / 2;
             }
             else
             {
-                pos_change = new Vector2(Mathf.Sin(0.017453292F * angle), Mathf.Cos(0.017453292F * angle)) * gas;
+                pos_change = new Vector2(Mathf.Sin(Mathf.Deg2Rad * angle), Mathf.Cos(Mathf.Deg2Rad * angle)) * gas;
                 gameObject.transform.Translate(pos_change);
             }
             
@@ -348,10 +348,10 @@ public class car : MonoBehaviour
         //  Makes the angle look more like what it really is
         obj_arrowContainer.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -1 * a_angle));
     }
-    public virtual float SignedAngleBetween( object a , object b , object n  ){
-        between_angle = Vector3.Angle(((Vector3)a), ((Vector3)b));
+    public virtual float SignedAngleBetween( Vector3 a , Vector3 b , Vector3 n  ){
+        between_angle = Vector3.Angle(a, b);
         //  Angle is always 0 to 180
-        between_sign = Mathf.Sign(Vector3.Dot(((Vector3)n), Vector3.Cross(((Vector3)a), ((Vector3)b))));
+        between_sign = Mathf.Sign(Vector3.Dot(n, Vector3.Cross(a, b)));
         between_signed_angle = between_angle * between_sign;
         //  Angle is 0 to -180 or 0 to 180
         return between_signed_angle;

@@ -49,7 +49,7 @@ public class collider : MonoBehaviour
                     move_bg_in = 7 - MainScript.getBeerWithDifficulty() / 5;
                     if (!(move_bg_in >= 2))
                     {
-                        move_bg_in = UnityBuiltins.parseFloat(Random.Range(20, 30)) / 10;
+                        move_bg_in = Random.Range(20, 30) / 10.0F;
                     }
                     else
                     {
