@@ -290,7 +290,7 @@ public class GameController : MonoBehaviour
 			var tmpFloat = 0.0f;
 			// music volume
 			for (var i1=0; i1 <= 100; i1=i1+20) {
-				tmpFloat = (float.Parse(i1.ToString()) / 100.0f);
+				tmpFloat = i1 / 100.0f;
 				if (PlayerPrefs.GetFloat("music_volume") != tmpFloat)
 				{
 					((SpriteRenderer)GameObject.Find("button_music_"+i1).GetComponent(typeof(SpriteRenderer))).color = new Color(1,1,1,0);
@@ -302,7 +302,7 @@ public class GameController : MonoBehaviour
 			}
 			// sound volume
 			for (var i2=0; i2 <= 100; i2=i2+20) {
-				tmpFloat = (float.Parse(i2.ToString()) / 100.0f);
+				tmpFloat = i2 / 100.0f;
 				if (PlayerPrefs.GetFloat("sound_volume") != tmpFloat)
 				{
 					((SpriteRenderer)GameObject.Find("button_sound_"+i2).GetComponent(typeof(SpriteRenderer))).color = new Color(1,1,1,0);
@@ -499,24 +499,24 @@ public class GameController : MonoBehaviour
 	// car 1 in left lane, car 2 in right lane
 	// slot = 1,2,3 from far to near position, lane = 1 (sideways to left), lane = 2 (above, facing head to wings), lane = 3 (sideways to right)
 	// orientation = 0 (mirrored), orientation = 1 (normal)
-	public virtual void putRandomCarAt (object car_nr, object slot, object lane, object orientation)
+	public virtual void putRandomCarAt (int car_nr, int slot, int lane, int orientation)
 	{
 		// first car, slot 1 (0 is outside, 4 is deactivated)
-		var tmp_car_y = getRandomObjectYFromSlot((int)slot);
+		var tmp_car_y = getRandomObjectYFromSlot(slot);
 
 		var tmp_car_pos_y = GameObject.Find("car"+car_nr).transform.position;
 		tmp_car_pos_y.y = tmp_car_y;
 		GameObject.Find("car"+car_nr).transform.position = tmp_car_pos_y;
 
 		// first car, lane 1 (over right lane)
-		var tmp_car_x = getRandomObjectXFromLane((int)lane);
+		var tmp_car_x = getRandomObjectXFromLane(lane);
 
 		var tmp_car_pos_x = GameObject.Find("car"+car_nr).transform.position;
 		tmp_car_pos_x.x = tmp_car_x;
 		GameObject.Find("car"+car_nr).transform.position = tmp_car_pos_x;
 
 		// first car, orientation 0 (mirrored)
-		if (Equals(orientation, 0))
+		if (orientation == 0)
 		{
 			// set rotation
 			var tmp_car_rotation_mirrored = 180;
@@ -536,7 +536,7 @@ public class GameController : MonoBehaviour
 		}
 
 		// first car, orientation 1 (normal)
-		else if (Equals(orientation, 1))
+		else if (orientation == 1)
 		{
 			// set rotation
 			var tmp_car_rotation_normal = 0;
@@ -600,10 +600,10 @@ public class GameController : MonoBehaviour
 	public virtual void setForbiddenArea (float x_from, float x_to, float y_from, float y_to)
 	{
 		// push parameters into array and use it while game runs
-		forbidden_x_from.push(x_from.ToString());
-		forbidden_x_to.push(x_to.ToString());
-		forbidden_y_from.push(y_from.ToString());
-		forbidden_y_to.push(y_to.ToString());
+		forbidden_x_from.push(x_from);
+		forbidden_x_to.push(x_to);
+		forbidden_y_from.push(y_from);
+		forbidden_y_to.push(y_to);
 	}
 
 	// clear forbidden area
@@ -621,10 +621,10 @@ public class GameController : MonoBehaviour
 		// check if try position is forbidden
 		for (beerAllowed_i=0; beerAllowed_i < forbidden_x_from.length; beerAllowed_i++)
 		{
-			if ( ! (try_x < float.Parse(forbidden_x_from[beerAllowed_i].ToString()))) { // check wether not too left
-				if ( ! (try_x > float.Parse(forbidden_x_to[beerAllowed_i].ToString()))) { // check wether not too right
-					if ( ! (try_y < float.Parse(forbidden_y_from[beerAllowed_i].ToString()))) { // check wether not too bottom
-						if ( ! (try_y > float.Parse(forbidden_y_to[beerAllowed_i].ToString()))) { // check wether not too top
+			if ( ! (try_x < (float)forbidden_x_from[beerAllowed_i])) { // check wether not too left
+				if ( ! (try_x > (float)forbidden_x_to[beerAllowed_i])) { // check wether not too right
+					if ( ! (try_y < (float)forbidden_y_from[beerAllowed_i])) { // check wether not too bottom
+						if ( ! (try_y > (float)forbidden_y_to[beerAllowed_i])) { // check wether not too top
 							// position is forbidden
 							return false;
 						}
@@ -865,7 +865,7 @@ public class GameController : MonoBehaviour
 	public virtual string getGameState (){ return game_state; }
 
 	// set game state
-	public virtual void setGameState (object state) { game_state = (string)state; }
+	public virtual void setGameState (string state) { game_state = state; }
 
 	// start game
 	public virtual void startGame (string dif)
@@ -877,7 +877,7 @@ public class GameController : MonoBehaviour
 		GameObject.Find("difficulty").transform.position = difficulty_obj;
 
 		// move beer to start position
-		var beer_z = 2f-4f;
+		var beer_z = -2f;
 		var beer_pos_z_obj = GameObject.Find("beer").transform.position;
 		beer_pos_z_obj.z = beer_z;
 		GameObject.Find("beer").transform.position = beer_pos_z_obj;
