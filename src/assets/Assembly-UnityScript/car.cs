@@ -99,9 +99,6 @@ public class car : MonoBehaviour
             audio_car6.volume = sound_volume;
             audio_game_over.volume = sound_volume;
         }
-        else
-        {
-        }
         start_angle = angle;
     }
     public virtual void  playSound( string sound ){
@@ -171,9 +168,6 @@ public class car : MonoBehaviour
                                                     {
                                                         audio_game_over.Play();
                                                     }
-                                                    else
-                                                    {
-                                                    }
                                                     
                                                 }
                                                 
@@ -209,9 +203,6 @@ public class car : MonoBehaviour
             {
                 audio.volume = sound_volume;
             }
-            else
-            {
-            }
             setDeviceRotation();
             current_throttle = getThrottle();
             angle += getSteering() * rotationSpeed * Time.deltaTime * current_throttle;
@@ -226,16 +217,10 @@ public class car : MonoBehaviour
                     {
                         angle_frequency = 0.01F;
                     }
-                    else
-                    {
-                    }
                     ampl_tmp = beer_count * angle_amplitude;
                     if (ampl_tmp > 8)
                     {
                         ampl_tmp = 8;
-                    }
-                    else
-                    {
                     }
                     angle += Mathf.Sin(angle_screw / angle_frequency) * ampl_tmp;
                     angle_screw += Time.deltaTime * angle_screw_dir;
@@ -249,35 +234,20 @@ public class car : MonoBehaviour
                         {
                             angle_screw_dir = 1;
                         }
-                        else
-                        {
-                        }
                         
                     }
                     
                 }
-                else
-                {
-                }
                 
-            }
-            else
-            {
             }
             //  Little fix so the angle doesnt look stupid in the debug values
             if (angle >= 360)
             {
                 angle -= 360;
             }
-            else
-            {
-            }
             if (angle < 0)
             {
                 angle = 360 + angle;
-            }
-            else
-            {
             }
             carSprite.transform.rotation = Quaternion.Euler(new Vector3(0, 0, -1 * (angle + 90)));
             carCollider.transform.rotation = Quaternion.Euler(new Vector3(0, 0, -1 * (angle + 90)));
@@ -305,9 +275,6 @@ public class car : MonoBehaviour
             {
                 audio.volume = 0;
             }
-            else
-            {
-            }
             
         }
         
@@ -316,9 +283,6 @@ public class car : MonoBehaviour
         if (sound_volume != 0)
         {
             audio.pitch = 1 + Mathf.Abs(current_throttle * 2 - Mathf.Sin(sound_mod) / 4);
-        }
-        else
-        {
         }
         if (sound_mod < 0)
         {
@@ -329,9 +293,6 @@ public class car : MonoBehaviour
             if (sound_mod > 1)
             {
                 sound_mod_dir = -1;
-            }
-            else
-            {
             }
             
         }
@@ -366,24 +327,15 @@ public class car : MonoBehaviour
         {
             device_rotation.Normalize();
         }
-        else
-        {
-        }
         device_rotation *= Time.deltaTime;
         device_rotation.z = device_rotation.z * 300;
         if (!(device_rotation.z >= -1))
         {
             device_rotation.z = -1;
         }
-        else
-        {
-        }
         if (!(device_rotation.z <= 1))
         {
             device_rotation.z = 1;
-        }
-        else
-        {
         }
     }
     //  Gets the vertical axis or sets forward/backward input for the car
@@ -392,24 +344,15 @@ public class car : MonoBehaviour
         {
             current_forward_input = Input.GetAxis("Vertical");
         }
-        else
-        {
-        }
         if (MainScript.TouchButtonPressed("button_forward"))
         {
             if (current_forward_input != 1)
             {
                 current_forward_input += Time.deltaTime * accelerationSpeed;
             }
-            else
-            {
-            }
             if (current_forward_input > 1)
             {
                 current_forward_input = 1;
-            }
-            else
-            {
             }
         }
         else
@@ -420,15 +363,9 @@ public class car : MonoBehaviour
                 {
                     current_forward_input -= Time.deltaTime * accelerationSpeed;
                 }
-                else
-                {
-                }
                 if (current_forward_input < -1)
                 {
                     current_forward_input = -1;
-                }
-                else
-                {
                 }
             }
             else
@@ -440,9 +377,6 @@ public class car : MonoBehaviour
                     {
                         current_forward_input = 0;
                     }
-                    else
-                    {
-                    }
                 }
                 else
                 {
@@ -453,12 +387,6 @@ public class car : MonoBehaviour
                         {
                             current_forward_input = 0;
                         }
-                        else
-                        {
-                        }
-                    }
-                    else
-                    {
                     }
                     
                 }
@@ -506,9 +434,6 @@ public class car : MonoBehaviour
             prev_angle = angle;
             oil_gas = gas;
             playSound(trigger);
-        }
-        else
-        {
         }
     }
     //  Resets the inputs for throttle and steering

@@ -37,9 +37,6 @@ public class collider : MonoBehaviour
                     obj_background_over1.transform.Translate(new Vector2(0, 0));
                     obj_background_over1.transform.position = new Vector2(0, 0);
                 }
-                else
-                {
-                }
                 
             }
             else
@@ -50,9 +47,6 @@ public class collider : MonoBehaviour
                     if (!(move_bg_in >= 2))
                     {
                         move_bg_in = Random.Range(20, 30) / 10.0F;
-                    }
-                    else
-                    {
                     }
                     tmp = Random.Range(0, 2);
                     if (tmp != 0)
@@ -66,15 +60,9 @@ public class collider : MonoBehaviour
                     
                     background_moves = true;
                 }
-                else
-                {
-                }
                 
             }
             
-        }
-        else
-        {
         }
         if (background_moves && MainScript.getGameState() == "running")
         {
@@ -87,16 +75,10 @@ public class collider : MonoBehaviour
                 {
                     bg_movement_dir = -1;
                 }
-                else
-                {
-                }
                 if (background_movement >= 0)
                 {
                     background_moves = false;
                     bg_movement_dir = 1;
-                }
-                else
-                {
                 }
                 
             }
@@ -106,23 +88,14 @@ public class collider : MonoBehaviour
                 {
                     bg_movement_dir = -1;
                 }
-                else
-                {
-                }
                 if (background_movement <= 0)
                 {
                     background_moves = false;
                     bg_movement_dir = 1;
                 }
-                else
-                {
-                }
                 
             }
             
-        }
-        else
-        {
         }
         
     }
@@ -141,9 +114,6 @@ public class collider : MonoBehaviour
                 {
                     break;
                 }
-                else
-                {
-                }
             }
             obj_beer.transform.position = new Vector3(try_x, try_y, obj_beer.transform.position.z);
             //  After each collect we decrease the time the background moves has to wait, so it is more often scalerted.
@@ -151,13 +121,7 @@ public class collider : MonoBehaviour
             {
                 move_bg_in = 7 - MainScript.getBeer() / 3;
             }
-            else
-            {
-            }
             
-        }
-        else
-        {
         }
         //  game over because of something
         if (target.gameObject.name == "wall")
@@ -177,9 +141,6 @@ public class collider : MonoBehaviour
                 if (target.gameObject.name == "oil1" || target.gameObject.name == "oil2" || target.gameObject.name == "oil3")
                 {
                     CarScript.triggerOil(target.gameObject.name);
-                }
-                else
-                {
                 }
                 
             }
