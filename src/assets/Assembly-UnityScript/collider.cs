@@ -116,7 +116,7 @@ public class collider : MonoBehaviour
                 }
             }
             obj_beer.transform.position = new Vector3(try_x, try_y, obj_beer.transform.position.z);
-            //  After each collect we decrease the time the background moves has to wait, so it is more often scalerted.
+            //  After each collect we decrease the time the background moves has to wait, so it is more often started.
             if (!(move_bg_in <= 7 - MainScript.getBeer() / 3))
             {
                 move_bg_in = 7 - MainScript.getBeer() / 3;
